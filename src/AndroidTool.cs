@@ -4,6 +4,7 @@ using UnityEngine;
 public enum AndroidToolEnum
 {
     None,
+    Resurgence,
 }
 
 /// <summary>
