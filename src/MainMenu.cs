@@ -85,6 +85,7 @@ public class MainMenu : MonoBehaviour
     }
     public void Vibrations()
     {
+        Handheld.Vibrate();
     }
     public void StartGame()
     {
