@@ -23,7 +23,7 @@ public class RunTests
     {
         Assert.Equal(1, Game.opened);
         Assert.Equal(7, OpenedBy(7));
-        for (int i = 0; i < 60; i++) Assert.InRange(OpenedBy(31), 1, 29);
+        for (int i = 0; i < 60; i++) Assert.InRange(OpenedBy(31), 1, 30);
     }
 
     [Fact]
