@@ -38,7 +38,7 @@ public class player : MonoBehaviour
         // stale handler.
         MainMenu.instance.transform.gameObject.SetActive(true);
         MainMenu.instance.NextLevel();
-        MainMenu.instance.startAction += StartName;
+        MainMenu.instance.startAction += StartRun;
     }
     void Start()
     {
@@ -47,7 +47,7 @@ public class player : MonoBehaviour
         yvalue = transform.localPosition.y;
         animator = GetComponent<Animator>();
         leftkneethere = rightkneethere = righthipthere = lefthipthere = leftarmthere = rightarmthere = righthandthere = lefthandthere =chestthere = headthere = pelvisthere = true;
-        // Both followers stay off until StartName, so the figure waits at the start.
+        // Both followers stay off until StartRun, so the figure waits at the start.
         spline.enabled = false;
         cameraspline.enabled = false;
         // Finds the light by exact name; it then moves with the player.
@@ -154,10 +154,10 @@ public class player : MonoBehaviour
     }
     private void OnDestroy()
     {
-        MainMenu.instance.startAction -= StartName;
+        MainMenu.instance.startAction -= StartRun;
     }
 
-    void StartName()
+    void StartRun()
     {
         // isStart gates steering in Update until this runs; direction keeps any earlier offset.
         mousex = 0f;
