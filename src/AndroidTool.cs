@@ -88,7 +88,7 @@ public class AndroidTool : MonoBehaviour
 
     public void InsertFunc()
     {
-        Debug.Log(string.Format("InsertFunc"));
+        Debug.Log("InsertFunc");
         jo.Call(InsertScreen);
     }
 
@@ -149,7 +149,7 @@ public class AndroidTool : MonoBehaviour
     {
         // Delegate.Remove leaves the slot null when callBack was the only one, and unchanged when
         // it was never bound.
-        actions[(int)type] = (AdCallBack)Delegate.Remove((AdCallBack)actions[(int)type], callBack);
+        actions[(int)type] = Delegate.Remove(actions[(int)type], callBack);
     }
     #endregion
 }
