@@ -79,11 +79,10 @@ public class AndroidTool : MonoBehaviour
     /// <param name="i">广告类型</param>
     private void Ad1Func(AndroidToolEnum i = AndroidToolEnum.None)
     {
-        int num = (int)i;
         Debug.Log(string.Format("视频广告{0}",i));
         // The enum value is sent as a decimal string; AdSuccessCallBack parses it back with
         // int.Parse.
-        jo.Call(gameVideo1, num.ToString());
+        jo.Call(gameVideo1, ((int)i).ToString());
     }
 
     public void InsertFunc()

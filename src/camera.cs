@@ -6,9 +6,8 @@ public class camera : MonoBehaviour
     public bool orbiting;
     void LateUpdate()
     {
-        Vector3 desiredPosition = player.transform.position;
         // LateUpdate puts the main camera on the player after this frame's movement.
-        Camera.main.transform.position = desiredPosition;
+        Camera.main.transform.position = player.position;
     }
 
     private void Update()
@@ -16,7 +15,7 @@ public class camera : MonoBehaviour
         if (orbiting)
         {
             // Turns 5 degrees per frame, so the orbit speed follows the frame rate.
-            transform.RotateAround(player.transform.position, Vector3.up, 5f);
+            transform.RotateAround(player.position, Vector3.up, 5f);
         }
     }
 
