@@ -48,7 +48,7 @@ public class MainMenu : MonoBehaviour
         else
         {
             PlayerPrefs.SetInt("level", SceneManager.GetActiveScene().buildIndex + 1);
-            SceneManager.LoadScene((SceneManager.GetActiveScene().buildIndex + 1));
+            SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex + 1);
         }
     }
     // Update is called once per frame
@@ -57,7 +57,7 @@ public class MainMenu : MonoBehaviour
     }
     public void restartlevel()
     {
-        SceneManager.LoadScene((SceneManager.GetActiveScene().buildIndex));
+        SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
     }
     //复活
     public void resurgence()

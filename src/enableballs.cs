@@ -19,14 +19,14 @@ public class enableballs : MonoBehaviour
     {
         isthere = true;
         gone = false;
-        count = transform.parent.transform.childCount;
+        count = transform.parent.childCount;
         cap = transform.parent.gameObject;
         // Starts at 1 to skip child 0, which holds this component; balls, poss and mat stay
         // index-aligned with count-1 entries each.
         for (int i = 1; i < count; i++)
         {
             balls.Add(cap.transform.GetChild(i).gameObject);
-            poss.Add(cap.transform.GetChild(i).transform.localPosition);
+            poss.Add(cap.transform.GetChild(i).localPosition);
             mat.Add(cap.transform.GetChild(i).GetComponent<MeshRenderer>().material);
         }
     }

@@ -36,7 +36,7 @@ public class player : MonoBehaviour
     {
         // Subscribes to startAction here; OnDestroy unsubscribes, so a reloaded scene leaves no
         // stale handler.
-        MainMenu.instance.transform.gameObject.SetActive(true);
+        MainMenu.instance.gameObject.SetActive(true);
         MainMenu.instance.NextLevel();
         MainMenu.instance.startAction += StartRun;
     }
